@@ -60,6 +60,8 @@ public class PlayManager : MonoBehaviour
     void Awake()
     {
         instance = this;
+        // Free mode is saved under the same key FuelSystem and OffroadManager read.
+        IsFreeMode = PlayerPrefs.GetInt("IsFreeMode") == 1;
     }
 
     void Start()
