@@ -113,6 +113,7 @@ public class MenuTests : SceneTest
         Assert.False(Manager.ExitPanel.activeSelf);
 
         Load("garage");
+        Assert.False(Manager.ExitPanel.activeSelf);
         Commands.Run("key Escape");
         Frames(1);
         Assert.True(Manager.ExitPanel.activeSelf);
@@ -154,7 +155,11 @@ public class MenuTests : SceneTest
         Assert.True(Manager.PlayPanel.activeSelf);
 
         PlayerPrefs.SetInt("ControlsSet", 1);
+        UI.JobPageToGame();
+        Assert.True(Manager.SteeringGet);
+
         UI.CompleteJob();
+        Assert.False(Manager.SteeringGet);
         Assert.True(Manager.CompletePanel.activeSelf);
         Assert.Equal(5, UI.screenNum);
 
