@@ -62,7 +62,7 @@ public static class Commands
 
     static object Convert(string text, Type type)
     {
-        return type.IsEnum ? Enum.Parse(type, text) : System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
     static void Call(string path, string[] args)
