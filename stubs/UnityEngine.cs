@@ -372,9 +372,10 @@ namespace UnityEngine
                     Send(component, "Start");
             }
 
+            // A component added or activated during this frame's Starts waits for its own Start.
             foreach (Component component in Components())
             {
-                if (component.gameObject.activeInHierarchy)
+                if (component.gameObject.activeInHierarchy && started.Contains(component))
                     Send(component, "Update");
             }
 
