@@ -16,8 +16,12 @@ public class ObliqueFrustum : MonoBehaviour
         Camera.main.projectionMatrix = mat;
     }
 
+    void Start() {
+        SetObliqueness(HorizOblique, VerticOblique);
+    }
+
     /// <summary>
-    /// Runs on inspector edits only.
+    /// Runs on inspector edits only; Start applies the values in a built player.
     /// </summary>
     void OnValidate() {
         SetObliqueness(HorizOblique, VerticOblique);

@@ -118,7 +118,7 @@ public class OffroadManager : MonoBehaviour
 
     public void FrameRateUtil()//used for debug
     {
-        if (UseFrameUtil && Time.deltaTime % 30 == 0 && debugOn)
+        if (UseFrameUtil && Time.frameCount % 30 == 0 && debugOn)
             Debug.Log(Time.deltaTime);
     }
 
@@ -286,13 +286,13 @@ public class OffroadManager : MonoBehaviour
 
         InvokeTimeTextM();
 
-        // With twoex at 2 the claim button is disabled, and 2 × TotalCash is added on top of the
-        // amount already saved above before SetGold runs.
+        // With twoex at 2 the claim button is disabled, and the other half of the doubled
+        // TotalCash is added on top of the amount already saved above before SetGold runs.
         if (PlayerPrefs.GetInt("twoex")==2)
         {
             PlayManager.instance.DoubleClaim.interactable = false;
             Instance.TotalCash = Instance.TotalCash * 2;
-            PlayManager.instance.Gold = PlayManager.instance.Gold + (int)Instance.TotalCash;
+            PlayManager.instance.Gold = PlayManager.instance.Gold + (int)(Instance.TotalCash / 2);
             PlayManager.instance.SetGold();
 
             Instance.CashText.text = Instance.CashText.text + " X 2";

@@ -434,15 +434,15 @@ public class UIAnimation : MonoBehaviour
         {
             if (SceneManager.GetActiveScene().name == "garage")
             {
-                store.DOPlayForward();
+                store.DOPlayBackwards();
             }
             if (SceneManager.GetActiveScene().name == "Home")
             {
-                store.DOPlayForward();
+                store.DOPlayBackwards();
             }
             if (SceneManager.GetActiveScene().name == "PlayOne")
             {
-                store.DOPlayForward();
+                store.DOPlayBackwards();
             }
         }
 
@@ -521,7 +521,7 @@ public class UIAnimation : MonoBehaviour
         }
         else
         {
-            PlayManager.instance.InfoPanel.SetActive(false);
+            PlayManager.instance.InfoPanel.SetActive(true);
         }
 
         InfoPanel.DOPlayForward();
@@ -599,7 +599,10 @@ public class UIAnimation : MonoBehaviour
 
         screenNum = 2;
 
-        OnCompletePause();
+        if (Time.timeScale != 0f)
+        {
+            OnCompletePause();
+        }
     }
 
     public void SettingsToGarage()
@@ -749,7 +752,7 @@ public class UIAnimation : MonoBehaviour
         // Reads JobPage[0], so JobPage needs at least one entry.
         if (JobPage[0].hasOnComplete == true)
         {
-            PlayManager.instance.JobPanel.SetActive(false);
+            PlayManager.instance.JobPanel.SetActive(true);
         }
 
         screenNum = 4;
@@ -846,8 +849,8 @@ public class UIAnimation : MonoBehaviour
 
     public void OnCompletePause()
     {
-        // Flips time: 0 becomes 1 and any other value becomes 0. GarageToSettings calls this last,
-        // so its result depends on whether the loop there already set 0.
+        // Flips time: 0 becomes 1 and any other value becomes 0. GarageToSettings calls this last
+        // only when the loop there has not already set 0.
         if (Time.timeScale == 0f)
         {
             Time.timeScale = 1f;

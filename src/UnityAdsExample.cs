@@ -135,9 +135,10 @@ public class UnityAdsExample : MonoBehaviour
 				if (PlayerPrefs.GetInt("btnindex") == 9)
 				{
 					PlayManager.instance.DoubleClaim.interactable = false;
-					// Doubles in place, e.g. 150 becomes 300, and then all 300 is added to Gold.
+					// Doubles in place, e.g. 150 becomes 300; level completion already paid 150, so
+					// the other 150 is added to Gold.
 					OffroadManager.Instance.TotalCash = OffroadManager.Instance.TotalCash * 2;
-					PlayManager.instance.Gold = PlayManager.instance.Gold + (int)OffroadManager.Instance.TotalCash;
+					PlayManager.instance.Gold = PlayManager.instance.Gold + (int)(OffroadManager.Instance.TotalCash / 2);
 					PlayManager.instance.SetGold();
 					OffroadManager.Instance.CashText.text = OffroadManager.Instance.CashText.text + " X 2";
 					OffroadManager.Instance.TimeBonusText.text = OffroadManager.Instance.TimeBonusText.text + " X 2";

@@ -210,6 +210,7 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
+        public static int frameCount { get; internal set; }
     }
 
     public static class PlayerPrefs
@@ -365,6 +366,7 @@ namespace UnityEngine
 
             Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
+            Time.frameCount++;
 
             foreach (Component component in Components())
             {

@@ -13,10 +13,11 @@ public class AdAndFuelTests : SceneTest
         Assert.Equal(700, PlayerPrefs.GetInt("MyMoney"));
         Assert.True(Manager.AdAvailable);
 
+        // Level completion has already paid the 150, so doubling adds another 150.
         road.TotalCash = 150;
         WatchAd(9);
         Assert.Equal(300, road.TotalCash);
-        Assert.Equal(1000, PlayerPrefs.GetInt("MyMoney"));
+        Assert.Equal(850, PlayerPrefs.GetInt("MyMoney"));
 
         FuelSystem fuel = FuelSystem.instance;
         fuel.NotiFiFuelFill(true);
@@ -28,10 +29,10 @@ public class AdAndFuelTests : SceneTest
         Assert.Equal(1, Time.timeScale);
 
         WatchAd(0, "skipped");
-        Assert.Equal(1000, PlayerPrefs.GetInt("MyMoney"));
+        Assert.Equal(850, PlayerPrefs.GetInt("MyMoney"));
 
         WatchAd(0, "failed");
-        Assert.Equal(1000, PlayerPrefs.GetInt("MyMoney"));
+        Assert.Equal(850, PlayerPrefs.GetInt("MyMoney"));
         Assert.True(Manager.NoAdsPanel.activeSelf);
 
         WatchAd(0, "none");
@@ -39,7 +40,7 @@ public class AdAndFuelTests : SceneTest
 
         PlayerPrefs.SetInt("AdRemove", 1);
         WatchAd(0);
-        Assert.Equal(1000, PlayerPrefs.GetInt("MyMoney"));
+        Assert.Equal(850, PlayerPrefs.GetInt("MyMoney"));
         Assert.False(Manager.AdAvailable);
     }
 

@@ -44,6 +44,10 @@ public class MenuTests : SceneTest
         UI.StoreToGarage();
         Assert.Equal(new[] { 0 }, ActivePanels());
         Assert.Equal(0, UI.screenNum);
+        Assert.All(UI.Store, page => Assert.True(page.isBackwards));
+
+        UI.InfoActive();
+        Assert.True(Manager.InfoPanel.activeSelf);
 
         UI.GarageToCityMap();
         Assert.True(Manager.CityMapPanel.activeSelf);
@@ -102,6 +106,12 @@ public class MenuTests : SceneTest
         Assert.False(Manager.PausePanel.activeSelf);
         Assert.True(Manager.PlayPanel.activeSelf);
         Assert.False(Manager.PauseGame);
+
+        UI.SettingsPage[0].hasOnComplete = true;
+        UI.GarageToSettings();
+        Assert.Equal(0, Time.timeScale);
+        UI.SettingsToGarage();
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -145,6 +155,7 @@ public class MenuTests : SceneTest
     public void CityJobPagesAndTheDoubledJobReward()
     {
         Load("PlayOne");
+        UI.JobPage[0].hasOnComplete = true;
         UI.GameToJobPage();
         Assert.True(Manager.JobPanel.activeSelf);
         Assert.Equal(4, UI.screenNum);

@@ -84,8 +84,8 @@ public class OffroadTests : SceneTest
         Frames(60);
         road.OnLevelComplete();
 
-        // 995 paid as usual, then twice the 995.83 total on top.
-        Assert.Equal(995 + 1991, PlayerPrefs.GetInt("MyMoney"));
+        // 995 paid as usual, then the other half of the doubled 995.83 total.
+        Assert.Equal(995 + 995, PlayerPrefs.GetInt("MyMoney"));
         Assert.False(Manager.DoubleClaim.interactable);
         Assert.Equal("500 X 2", road.CashText.text);
     }
@@ -174,9 +174,14 @@ public class OffroadTests : SceneTest
     }
 
     [Fact]
-    public void InspectorEditOfObliquenessReachesTheProjection()
+    public void ObliquenessReachesTheProjectionAtStartAndOnInspectorEdit()
     {
         Load("PlayTwo");
+        ObliqueFrustum frustum = Camera.main.gameObject.AddComponent<ObliqueFrustum>();
+        frustum.HorizOblique = 0.1f;
+        Frames(1);
+        Assert.Equal(0.1f, Camera.main.projectionMatrix[0, 2]);
+
         Commands.Run("set ObliqueFrustum.HorizOblique 0.25");
         Commands.Run("set ObliqueFrustum.VerticOblique -0.5");
 
