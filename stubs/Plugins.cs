@@ -8,14 +8,11 @@ using UnityEngine;
 namespace DG.Tweening
 {
     /// <summary>
-    /// A tween's progress runs from 0 to 1 over its duration, toward 1 when played forward and
-    /// toward 0 when played backwards, in unscaled time so pages still move while the game is paused.
+    /// Keeps whether a tween plays and in which direction.
     /// </summary>
     public class DOTweenAnimation : MonoBehaviour
     {
-        public float duration = 0.5f;
         public bool hasOnComplete;
-        public float progress;
         public bool isPlaying;
         public bool isBackwards;
 
@@ -33,14 +30,7 @@ namespace DG.Tweening
 
         public void DORestart()
         {
-            progress = 0;
             DOPlayForward();
-        }
-
-        void Update()
-        {
-            if (isPlaying)
-                progress = Math.Clamp(progress + (isBackwards ? -1 : 1) * Time.unscaledDeltaTime / duration, 0, 1);
         }
     }
 }
@@ -90,8 +80,6 @@ namespace ChartboostSDK
 public class adMobManager : MonoBehaviour
 {
     public static adMobManager instance;
-    public string banner = "none";
-    public int interstitialsShown;
 
     void Awake()
     {
@@ -115,13 +103,11 @@ public class adMobManager : MonoBehaviour
 
     public void ShowInterAdPlay()
     {
-        interstitialsShown++;
         Debug.Log("AdMob: interstitial shown");
     }
 
     void Banner(string state)
     {
-        banner = state;
         Debug.Log("AdMob: banner " + state);
     }
 }
@@ -129,7 +115,6 @@ public class adMobManager : MonoBehaviour
 public class ChartBoostOnE : MonoBehaviour
 {
     public static ChartBoostOnE instance;
-    public int interstitialsShown;
 
     void Awake()
     {
@@ -138,7 +123,6 @@ public class ChartBoostOnE : MonoBehaviour
 
     public void CheckChartBoost()
     {
-        interstitialsShown++;
         Debug.Log("Chartboost: interstitial shown");
     }
 }

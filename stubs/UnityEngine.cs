@@ -209,7 +209,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
     }
 
@@ -364,7 +363,6 @@ namespace UnityEngine
             if (sceneToLoad != null)
                 LoadScene(sceneToLoad);
 
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.frameCount++;
 
