@@ -90,9 +90,9 @@ public class FuelSystem : MonoBehaviour
         return FuelPercent;
     }
 
-    public float FuelPercentage(float percent)
+    public float FuelPercentage(float fuel)
     {
-        FuelPercent = (percent * 100) / FuelMaxValue;
+        FuelPercent = (fuel * 100) / FuelMaxValue;
         return FuelPercent;
     }
 
@@ -100,8 +100,7 @@ public class FuelSystem : MonoBehaviour
     {
         // The argument is a percent of capacity: with FuelMaxValue 200, adding 25 gives 50 units.
         // Overfill is clamped on the next FuelFillBar.
-        percent = (percent * FuelMaxValue) / 100;
-        FuelValue += percent;
+        FuelValue += (percent * FuelMaxValue) / 100;
         FuelEmpty = false;
         FuelEmptyOnce = false;
     }
