@@ -318,10 +318,9 @@ public class OffroadManager : MonoBehaviour
         float timer = LDetail[CurrentLevel].Timer;
         float TimerRun = TImerScript.instance._thetimetaken;
 
-        float TimeDifference;
         // The remaining seconds are rounded and scaled so a fully unused timer is worth 500. For
         // example, timer 200 with 150 taken gives 50 × 500 / 200 = 125.
-        TimeDifference = (Mathf.RoundToInt(timer - TimerRun));
+        float TimeDifference = Mathf.RoundToInt(timer - TimerRun);
 
         TimeDifference = (TimeDifference * 500) / timer;
         TimeBonus = Mathf.Abs(TimeDifference);

@@ -1290,7 +1290,7 @@ public class UIAnimation : MonoBehaviour
         else
         {
             // Closing sets goods damage to half its range: a maxValue of 100 gives 50.
-            PlayManager.instance.GoodsDamageSlider.value = (PlayManager.instance.GoodsDamageSlider.maxValue / 2);
+            PlayManager.instance.GoodsDamageSlider.value = PlayManager.instance.GoodsDamageSlider.maxValue / 2;
 
             foreach (DOTweenAnimation ani in HomePage)
             {
@@ -1492,18 +1492,18 @@ public class UIAnimation : MonoBehaviour
         GripBar.fillAmount = grip;
         SuspensionBar.fillAmount = suspension;
 
-        PowerBarText.text = (power.ToString() + "%");
-        TorqueBarText.text = (torque.ToString() + "%");
-        GripBarText.text = (grip.ToString() + "%");
-        SuspensionBarText.text = (suspension.ToString() + "%");
+        PowerBarText.text = power.ToString() + "%";
+        TorqueBarText.text = torque.ToString() + "%";
+        GripBarText.text = grip.ToString() + "%";
+        SuspensionBarText.text = suspension.ToString() + "%";
 
         // Drops the first two characters so a fraction reads as a percent: 0.55f gives "0.55%" and
         // then "55%". Every value VehicleBar passes is a two-decimal fraction below 1, which this
         // trimming relies on.
-        PowerBarText.text = (PowerBarText.text.Substring(2));
-        TorqueBarText.text = (TorqueBarText.text.Substring(2));
-        GripBarText.text = (GripBarText.text.Substring(2));
-        SuspensionBarText.text = (SuspensionBarText.text.Substring(2));
+        PowerBarText.text = PowerBarText.text.Substring(2);
+        TorqueBarText.text = TorqueBarText.text.Substring(2);
+        GripBarText.text = GripBarText.text.Substring(2);
+        SuspensionBarText.text = SuspensionBarText.text.Substring(2);
     }
 
     /// <summary>
